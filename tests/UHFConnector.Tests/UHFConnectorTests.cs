@@ -176,6 +176,8 @@ namespace UHFConnectorTests
             Assert.False(_connector.Connected);
             Assert.True(WaitFor(() => ReaderLog().Contains("disconnected"), 2));
             Assert.False(_connector.Disconnect());
+            Assert.False(WaitFor(() => ReaderLog().Split('\n').Count(line => line.StartsWith("connected")) > 1, 32));
+            Assert.False(_connector.Connected);
         }
     }
 

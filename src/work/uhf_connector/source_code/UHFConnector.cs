@@ -233,7 +233,11 @@ namespace UHFConnector
             }
             catch (Exception ex)
             {
+                // A lost connection keeps the ping timer, which connects again.
+                Timer pingTimer = ping;
+                ping = null;
                 Disconnect();
+                ping = pingTimer;
                 LogMessage("Error on EPC Multi Tag Read", ex);
             }
         }
@@ -382,6 +386,11 @@ namespace UHFConnector
         {
             try
             {
+                if (ping != null)
+                {
+                    ping.Dispose();
+                    ping = null;
+                }
 
                 if (sockClient != null)
                 {
