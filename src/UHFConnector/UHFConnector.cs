@@ -329,15 +329,15 @@ namespace UHFConnector
 
         private void GetSerialNum(int ReaderNum)
         {
-            string sVersion = "";
+            string sSerialNum = "";
             byte ParamType = 0x10;
             byte ParamLen = 6;
             byte[] TempData = new byte[6];
             byte ReaderAdr = (byte)(ReaderNum & 0xFF);
             if (rfid_sp.Parameter_GetReader(CS, ParamType, ParamLen, TempData, ReaderAdr) == 0)
             {
-                sVersion = ByteToHexStr(TempData, ParamLen);
-                LogMessage(sVersion);
+                sSerialNum = ByteToHexStr(TempData, ParamLen);
+                LogMessage(sSerialNum);
             }
             else
             {
