@@ -24,7 +24,6 @@ namespace UHFConnector
         private Timer timerTagSchedule;
         private Timer ping;
 
-        private string UStr = "";
         private string lastTagRead;
         private DateTime lastTagReadTime;
 
@@ -143,21 +142,14 @@ namespace UHFConnector
         {
             int nTagCnt = 0;
             int totalLen = 0;
-            int AreaLen;
             int i;
 
             try
             {
                 int EpcNum = 0;
                 int AreaOffset = 0;
-                int Area = 0;
                 int ucLen = 0;
-                int nTmp = 0;
-                int ifound = 0;
 
-                byte[] Buffer = new byte[100];
-                byte[] EpcBuffer = new byte[100];
-                byte[] ReceData = new byte[100];
                 byte[] TrueEpcData = new byte[100];
                 BufferData[] epcList = new BufferData[256];
 
@@ -207,9 +199,8 @@ namespace UHFConnector
 
                                 Array.Copy(epcList[i].Data, (AreaOffset + EpcNum), TrueEpcData, 0, ucLen);
 
-                                UStr = ByteToHexStr(TrueEpcData, ucLen);
+                                EPCStr = ByteToHexStr(TrueEpcData, ucLen);
                                 Array.Clear(TrueEpcData, 0, 100);
-                                EPCStr = UStr;
 
                                 if (lastTagReadTime.AddSeconds(30) < DateTime.Now)
                                 {
@@ -250,8 +241,7 @@ namespace UHFConnector
             try
             {
                 LogMessage("UHF: Try connect device ip : " + _ip);
-                int status = 0;
-                status = SocketConnect();
+                int status = SocketConnect();
 
                 LogMessage("status : " + status);
 
@@ -266,16 +256,13 @@ namespace UHFConnector
                     GetVersion(0xFF);
                     GetSerialNum(0xFF);
 
-                    TimerCallback timerCallbackDelegate = new TimerCallback(timerTagProcess);
-                    timerTagRead = new Timer(timerCallbackDelegate, null, 1000, 200);
+                    timerTagRead = new Timer(timerTagProcess, null, 1000, 200);
 
-                    TimerCallback scheduleTimeCallbackDelegate = new TimerCallback(timerScheduleProcess);
-                    timerTagSchedule = new Timer(scheduleTimeCallbackDelegate, null, 5000, 30000);
+                    timerTagSchedule = new Timer(timerScheduleProcess, null, 5000, 30000);
 
                     if (ping == null)
                     {
-                        TimerCallback pingTimerDelegate = new TimerCallback(checkConnection);
-                        ping = new Timer(pingTimerDelegate, null, 1000 * 30, 1000 * 30);
+                        ping = new Timer(checkConnection, null, 1000 * 30, 1000 * 30);
                     }
 
                     lastTagRead = "";
